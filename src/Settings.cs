@@ -1,0 +1,35 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+using EduUtils.Visual;
+
+public class Settings : MonoBehaviour
+{
+	public InputField username;
+	public GameObject avatarPannel;
+	public GameObject imgSpot;
+	public GameObject imgFrame;
+
+	void OnEnable()
+	{
+		imgFrame.SetActive (true);
+		imgSpot.SetActive (true);
+		avatarPannel.SetActive (false);
+		GlobVals.avatarOpened = false;
+		
+		Debug.Log("$*$*$ if elott");
+
+		if (PlayerPrefs.HasKey ("playerName")) {
+			Debug.Log("$*$*$ has key");
+			username.text = PlayerPrefs.GetString("playerName");
+			Debug.Log ("$*$*$ playerName"+PlayerPrefs.GetString("playerName"));
+		}
+
+
+	}
+
+
+	void Update()
+	{
+	}
+}
