@@ -9,8 +9,6 @@ using EduUtils.Data;
 using EduUtils.Visual;
 using EduUtils.IO;
 using EduUtils.Input;
-using EduUtils.GameObjects;
-using EduUtils.Cinematic;
 using UnityEngine.UI;
 
 using DG.Tweening;
@@ -84,6 +82,7 @@ public class PunchDetect : MonoBehaviour
 		} else {
 			myName.text = PlayGamesPlatform.Instance.GetUserDisplayName ();
 		}
+		PlayGamesPlatform.Instance.RealTime.SendMessage (false, GlobVals.opponentId, ASCIIEncoding.ASCII.GetBytes ("username:" + myName.text));
 	}
 
 	void doneFightMessage()

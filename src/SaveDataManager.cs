@@ -7,7 +7,6 @@ using System;
 using EduUtils.Data;
 using EduUtils.Sound;
 using EduUtils.GameUtils;
-using EduUtils.Cinematic;
 
 using Ionic.Zlib;
 using EduUtils.IO;
