@@ -9,6 +9,7 @@ public class Settings : MonoBehaviour
 	public GameObject avatarPannel;
 	public GameObject imgSpot;
 	public GameObject imgFrame;
+	public MainStageScript reference;
 
 	void OnEnable()
 	{
@@ -28,6 +29,12 @@ public class Settings : MonoBehaviour
 
 	}
 
+	public void close()
+	{
+		PlayerPrefs.SetString ("playerName", username.text);
+		gameObject.SetActive (false);
+		reference.canClickOnMenuBtn = true;
+	}
 
 	void Update()
 	{
