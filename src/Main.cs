@@ -47,6 +47,7 @@ public class Main : MonoBehaviour {
 		{
 			winOrLose.GetComponent<EduUtils.Visual.SimpleSpriteSequence>().CurrentSpriteIndex = 1;
 			matchScore.text = "0";
+			GlobVals.matchPoints = 0;
 			opponentLeft.SetActive (false);
 		}
 
