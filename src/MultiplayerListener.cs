@@ -12,8 +12,9 @@ public class MultiplayerListener : RealTimeMultiplayerListener
 			GlobVals.quickMatchFailed = true;
 			return;
 		}
+		string myId = PlayGamesPlatform.Instance.RealTime.GetSelf ().ParticipantId;
 		foreach (Participant p in PlayGamesPlatform.Instance.RealTime.GetConnectedParticipants ()) {
-			if (p.ParticipantId != PlayGamesPlatform.Instance.RealTime.GetSelf ().ParticipantId) {
+			if (p.ParticipantId != myId) {
 				GlobVals.opponentId = p.ParticipantId;
 			}
 		}

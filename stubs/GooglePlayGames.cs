@@ -138,11 +138,9 @@ namespace GooglePlayGames.BasicApi.Nearby
 
 	public class NearbyConnectionClient : INearbyConnectionClient
 	{
-		public string advertisedName;
 		public List<string> appIdentifiers;
 		public Action<AdvertisingResult> resultCallback;
 		public Action<ConnectionRequest> connectionRequestCallback;
-		public string discoveredService;
 		public IDiscoveryListener discoveryListener;
 
 		public string GetAppBundleId ()
@@ -157,7 +155,6 @@ namespace GooglePlayGames.BasicApi.Nearby
 
 		public void StartAdvertising (string name, List<string> appIdentifiers, TimeSpan advertisingDuration, Action<AdvertisingResult> resultCallback, Action<ConnectionRequest> connectionRequestCallback)
 		{
-			advertisedName = name;
 			this.appIdentifiers = appIdentifiers;
 			this.resultCallback = resultCallback;
 			this.connectionRequestCallback = connectionRequestCallback;
@@ -165,7 +162,6 @@ namespace GooglePlayGames.BasicApi.Nearby
 
 		public void StartDiscovery (string serviceId, TimeSpan advertisingTimeout, IDiscoveryListener listener)
 		{
-			discoveredService = serviceId;
 			discoveryListener = listener;
 		}
 	}

@@ -11,7 +11,7 @@ using Xunit;
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
 // Each test starts the game afresh: the shared state of the scripts and of the stand-ins is reset.
-public abstract class GameTest
+public abstract class GameTest : IDisposable
 {
 	protected static GameServer server = new GameServer (0);
 	protected MultiplayerListener listener = new MultiplayerListener ();
@@ -35,6 +35,13 @@ public abstract class GameTest
 			}
 			Type t = field.FieldType;
 			field.SetValue (null, t == typeof (string) ? string.Empty : t.IsValueType || t.GetConstructor (Type.EmptyTypes) == null ? null : Activator.CreateInstance (t));
+		}
+	}
+
+	public void Dispose ()
+	{
+		if (Directory.Exists (Application.persistentDataPath)) {
+			Directory.Delete (Application.persistentDataPath, true);
 		}
 	}
 
