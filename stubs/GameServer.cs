@@ -1,5 +1,6 @@
 // Stand-in for the game's server, which a fight's pictures are written to: a TCP listener on
 // loopback that reads "avatar<Base64>%$%" frames and keeps the last picture. Port 0 takes a free one.
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -33,16 +34,20 @@ public class GameServer
 		StringBuilder text = new StringBuilder ();
 		byte[] buffer = new byte[4096];
 		int count;
-		while ((count = stream.Read (buffer, 0, buffer.Length)) > 0) {
-			text.Append (Encoding.ASCII.GetString (buffer, 0, count));
-			int end;
-			while ((end = text.ToString ().IndexOf ("%$%")) >= 0) {
-				string frame = text.ToString (0, end);
-				text.Remove (0, end + 3);
-				if (frame.StartsWith ("avatar")) {
-					lastPicture = frame.Substring (6);
+		try {
+			while ((count = stream.Read (buffer, 0, buffer.Length)) > 0) {
+				text.Append (Encoding.ASCII.GetString (buffer, 0, count));
+				int end;
+				while ((end = text.ToString ().IndexOf ("%$%")) >= 0) {
+					string frame = text.ToString (0, end);
+					text.Remove (0, end + 3);
+					if (frame.StartsWith ("avatar")) {
+						lastPicture = frame.Substring (6);
+					}
 				}
 			}
+		} catch (IOException) {
+			// The game closed its connection.
 		}
 	}
 }
