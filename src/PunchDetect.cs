@@ -141,7 +141,9 @@ public class PunchDetect : MonoBehaviour
 
 	public void checkLife()
 	{
-
+		if (GlobVals.matchResoult != string.Empty) {
+			return;
+		}
 		if (totalLife < 1) {
 			reference.live_no_face.SetActive (false);
 			opponent_not_detected.SetActive (false);
@@ -191,6 +193,7 @@ public class PunchDetect : MonoBehaviour
 
 			GlobVals.canHit = false;
 			loadingP.SetActive (true);
+			PlayGamesPlatform.Instance.RealTime.LeaveRoom ();
 			Application.LoadLevel ("MainMenu");
 		}
 

@@ -86,6 +86,8 @@ public class FightTests : GameTest
 		Assert.Equal (57, GlobVals.matchPoints);
 		Assert.Equal ("avatar" + GlobVals.endImage, room.sent[^1]);
 		Assert.Equal ("MultiplayerEnd", Application.loadedLevelName);
+		s.Frame ();
+		Assert.Single (room.sent, m => m == "avatar" + GlobVals.endImage);
 	}
 
 	[Fact]
@@ -153,6 +155,7 @@ public class FightTests : GameTest
 		Input.keyDown = KeyCode.Escape;
 		s.Frame ();
 		Assert.Equal ("MainMenu", Application.loadedLevelName);
+		Assert.Empty (room.participants);
 		for (int i = 0; i < 100 && server.lastPicture != GlobVals.endImage; i++) {
 			Thread.Sleep (50);
 		}
