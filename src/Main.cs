@@ -75,6 +75,7 @@ public class Main : MonoBehaviour {
 		{
 			canClick=false;
 			loading.SetActive (true);
+			GooglePlayGames.PlayGamesPlatform.Instance.RealTime.LeaveRoom ();
 			Application.LoadLevel ("MainMenu");
 
 		}

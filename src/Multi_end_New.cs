@@ -93,6 +93,7 @@ public class Multi_end_New : MonoBehaviour {
 		{
 			canClick=false;
 			loading.SetActive (true);
+			GooglePlayGames.PlayGamesPlatform.Instance.RealTime.LeaveRoom ();
 			Application.LoadLevel ("MainMenu");
 		}
 

@@ -70,6 +70,7 @@ public class EndTests : GameTest
 		Input.keyDown = KeyCode.Escape;
 		s.Frame ();
 		Assert.Equal ("MainMenu", Application.loadedLevelName);
+		Assert.Empty (room.participants);
 	}
 
 	[Fact]
@@ -91,6 +92,9 @@ public class EndTests : GameTest
 		receive ("rematch");
 		s.Frame ();
 		Assert.True (main.rematchAcceptOrDeclineOverlay.activeSelf);
+		Input.keyDown = KeyCode.Escape;
+		s.Frame ();
+		Assert.Empty (room.participants);
 	}
 
 	[Fact]
