@@ -14,10 +14,11 @@ public class cancelCreate : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Leaves the room and brings back the main buttons and the menu-click flag.
+	/// Leaves the room, stops advertising and brings back the main buttons and the menu-click flag.
 	/// </summary>
 	void OnMouseDown () {
 		PlayGamesPlatform.Instance.RealTime.LeaveRoom();
+		PlayGamesPlatform.Nearby.StopAdvertising();
 	waitMsg.SetActive (false);
 		fade.SetActive (false);
 		mainBtns.SetActive (true);

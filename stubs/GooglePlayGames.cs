@@ -134,6 +134,7 @@ namespace GooglePlayGames.BasicApi.Nearby
 		string GetServiceId ();
 		void StartAdvertising (string name, List<string> appIdentifiers, TimeSpan advertisingDuration, Action<AdvertisingResult> resultCallback, Action<ConnectionRequest> connectionRequestCallback);
 		void StartDiscovery (string serviceId, TimeSpan advertisingTimeout, IDiscoveryListener listener);
+		void StopAdvertising ();
 	}
 
 	public class NearbyConnectionClient : INearbyConnectionClient
@@ -163,6 +164,12 @@ namespace GooglePlayGames.BasicApi.Nearby
 		public void StartDiscovery (string serviceId, TimeSpan advertisingTimeout, IDiscoveryListener listener)
 		{
 			discoveryListener = listener;
+		}
+
+		public void StopAdvertising ()
+		{
+			resultCallback = null;
+			connectionRequestCallback = null;
 		}
 	}
 }

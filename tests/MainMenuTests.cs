@@ -167,6 +167,7 @@ public class MainMenuTests : GameTest
 		menu.Tap ("cancelCreate");
 		Assert.False (menu["waitMsg"].activeSelf);
 		Assert.True (menu["mainBtns"].activeSelf && stage.canClickOnMenuBtn);
+		Assert.Null (nearby.connectionRequestCallback);
 	}
 
 	[Fact]
