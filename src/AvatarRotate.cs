@@ -14,6 +14,7 @@ public class AvatarRotate : MonoBehaviour  {
 
 	private Vector3 initPos;
 	public GameObject avatar;
+	private Sprite shown;
 	void OnMouseDown() {
 		if (PlayerPrefs.HasKey("avatar") && !GlobVals.avatarOpened) {
 			// Moves the button far off screen so it cannot be tapped again before the rotation
@@ -31,13 +32,20 @@ public class AvatarRotate : MonoBehaviour  {
 		Texture2D tex = new Texture2D(1, 1);
 		tex.LoadImage (System.Convert.FromBase64String(PlayerPrefs.GetString("avatar")));
 		tex.Apply();
-		tex = rotate(tex);
+		Texture2D rotated = rotate(tex);
+		Destroy (tex);
+		tex = rotated;
 		// Saved as JPG, so each turn re-compresses the picture.
 		PlayerPrefs.SetString("avatar", System.Convert.ToBase64String(tex.EncodeToJPG()));
 
 
 		Rect texRect = new Rect (0f, 0f, tex.width, tex.height);
-		avatar.GetComponent<UnityEngine.UI.Image>().sprite = Sprite.Create (tex, texRect, new Vector2 (0.5f, 0.5f), 100f);	
+		if (shown != null) {
+			Destroy (shown.texture);
+			Destroy (shown);
+		}
+		shown = Sprite.Create (tex, texRect, new Vector2 (0.5f, 0.5f), 100f);
+		avatar.GetComponent<UnityEngine.UI.Image>().sprite = shown;
 
 		gameObject.transform.position = initPos;
 

@@ -9,6 +9,7 @@ public class InsertImg : MonoBehaviour {
     /// Starts empty so the first saved picture found is always loaded.
     /// </summary>
     string curAvatar=string.Empty;
+    Sprite shown;
 	// Update is called once per frame
 	void Update () {
         // Without a saved picture the image keeps whatever sprite it already has.
@@ -26,7 +27,13 @@ public class InsertImg : MonoBehaviour {
                 tex.Apply();
                 Debug.Log("/*/*/* update apply");
                 Rect texRect = new Rect(0f, 0f, tex.width, tex.height);
-                gameObject.GetComponent<UnityEngine.UI.Image>().sprite = Sprite.Create(tex, texRect, new Vector2(0.5f, 0.5f), 100f);
+                if (shown != null)
+                {
+                    Destroy(shown.texture);
+                    Destroy(shown);
+                }
+                shown = Sprite.Create(tex, texRect, new Vector2(0.5f, 0.5f), 100f);
+                gameObject.GetComponent<UnityEngine.UI.Image>().sprite = shown;
                 Debug.Log("/*/*/* update end");
             }
         }

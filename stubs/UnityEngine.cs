@@ -20,6 +20,11 @@ namespace UnityEngine
 			return copy;
 		}
 
+		// Textures and sprites hold no memory outside .NET here: the garbage collector frees them.
+		public static void Destroy (Object obj)
+		{
+		}
+
 		public static void DestroyImmediate (Object obj)
 		{
 			GameObject gameObject = (GameObject)obj;
