@@ -18,9 +18,9 @@ public class AvatarRotate : MonoBehaviour  {
 	void OnMouseDown() {
 		if (PlayerPrefs.HasKey("avatar") && !GlobVals.avatarOpened) {
 			// Moves the button far off screen so it cannot be tapped again before the rotation
-			// finishes; bla puts it back.
+			// finishes; rotateAvatar puts it back.
 			gameObject.transform.position = new Vector3(10000, 10000, 0);
-			Invoke ("bla", 0.1f);
+			Invoke ("rotateAvatar", 0.1f);
 		}
 	}
 
@@ -28,7 +28,7 @@ public class AvatarRotate : MonoBehaviour  {
 	/// Decodes, rotates and re-encodes the saved picture, then shows it and restores the button's
 	/// position.
 	/// </summary>
-	void bla() {
+	void rotateAvatar() {
 		Texture2D tex = new Texture2D(1, 1);
 		tex.LoadImage (System.Convert.FromBase64String(PlayerPrefs.GetString("avatar")));
 		tex.Apply();
