@@ -80,7 +80,7 @@ public class SaveDataManager : ISettings
 		{
 			this.saveFile[SettingsType.PROMPT_FOR_UPDATE.ToString()].AsBool = true;
 		}
-		this.saveFile[SettingsType.VERSION.ToString()].AsInt = 7;
+		this.saveFile[SettingsType.VERSION.ToString()].AsInt = SaveDataManager.SETTINGS_FILE_VERSION;
 		
 		this.saveFile.flush();
 		Debug.Log("Performed SaveFileUpdate");
