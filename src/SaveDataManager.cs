@@ -201,7 +201,7 @@ public class SaveDataManager : ISettings
 	
 	public Resolution resolution
 	{
-		get { return StringUtils.stringToResolution((string)this.saveFile[SettingsType.RESOLUTION.ToString()]); }
+		get { return StringUtils.stringToResolution(this.saveFile[SettingsType.RESOLUTION.ToString()]); }
 		set {
 			this.saveFile[SettingsType.RESOLUTION.ToString()] = StringUtils.resolutionToString(value);
 			applySettingsChange(SettingsType.RESOLUTION);
